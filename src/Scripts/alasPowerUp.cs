@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class alasPowerUp : MonoBehaviour
+{
+    hero herScr;
+    // Start is called before the first frame update
+
+    void Start()
+    {
+        herScr = (hero)GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>().GetComponent("hero");
+    }
+
+    private void OnTriggerEnter(Collider other){
+        if(other.transform.CompareTag("Player")){
+            herScr.powJump = true;
+            Destroy(transform.gameObject);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class llaveApert : MonoBehaviour {
+
+	void OnTriggerEnter(Collider other){
+if(other.transform.CompareTag("Player")){
+Destroy(this.gameObject);
+}
+	}
+	
+}
