@@ -31,6 +31,7 @@ namespace StandIn {
 		public static void Scene(string name, Action build) => Engine.escenas[name] = build;
 		public static void Load(string name) => Engine.Carga(name);
 		public static string ActiveScene => Engine.escena;
+		public static IReadOnlyList<GameObject> Objects => Engine.objetos;
 		// An object that is not in the scene: the original that Instantiate clones, as a prefab.
 		public static GameObject Prefab(string name) => new GameObject(name, true);
 		public static void Step(float dt = 1f / 30f) => Engine.Paso(dt);

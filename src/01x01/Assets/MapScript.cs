@@ -91,7 +91,7 @@ public class MapScript : MonoBehaviour {
 	
 	void DiasConectados(){
 		long fecha=0;
-		float dias = PlayerPrefs.GetFloat("flechaG");
+		float dias = PlayerPrefs.GetFloat("fechaG");
 		if(fecha==0){
 			fecha = System.DateTime.Today.ToBinary();
 			dias = fecha;

@@ -991,9 +991,9 @@ public class gamConScr : MonoBehaviour {
 			print("el archivo no existe"); 
 			for(int i=0;i<41;i++){      
 				listaPantallas.Add(new DatosPantalla(i,0,99999,false,false,false,false,false,false,false,false,false,false,false,false));   
+			}
 				listaPantallas.Add(new DatosPantalla(41,1,99999,false,false,false,false,false,false,false,false,false,false,false,false));      
 				listaPantallas.Add(new DatosPantalla(42,1,99999,false,false,false,false,false,false,false,false,false,false,false,false));      
-			} 
 			Save();         
 		}   
 	}
