@@ -143,7 +143,7 @@ public static class Escenas {
 
 		Caja(Obj("suelo", new Vector3(0, -0.5f, 10)), new Vector3(40, 1, 60), false);
 		GameObject tor = Obj("tornillo", new Vector3(0, 1, 4));
-		Caja(Obj("pieza", new Vector3(0, 1, 4), padre: tor.transform), Vector3.one, true).gameObject.AddComponent<tornillo>();
+		Caja(Obj("pieza", new Vector3(0, 1, 4), padre: tor.transform), Vector3.one, true).gameObject.AddComponent<tornillo>().sonPik = new AudioClip { name = "tornillo" };
 		GameObject bar = Obj("barril", new Vector3(0, 1, 8));
 		Caja(bar, Vector3.one, true);
 		bar.AddComponent<barrilLista>().numObj = 1;
