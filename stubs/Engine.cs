@@ -269,7 +269,7 @@ namespace UnityEngine {
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction {
 		public float progress { get; internal set; }
-		public bool isDone { get; internal set; }
+		internal bool isDone { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
@@ -300,7 +300,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum KeyCode { None, Escape, Menu, Space, Return }
+	public enum KeyCode { Escape, Menu }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch {
 		public Vector2 position;
@@ -376,7 +376,7 @@ namespace UnityEngine {
 		public static int sleepTimeout { get; set; }
 	}
 	public static class SleepTimeout { public const int NeverSleep = -1; }
-	public enum AnisotropicFiltering { Disable, Enable }
+	public enum AnisotropicFiltering { Disable }
 	public static class QualitySettings {
 		public static AnisotropicFiltering anisotropicFiltering { get; set; }
 		public static int antiAliasing { get; set; }

@@ -29,7 +29,7 @@ namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		public string tag { get; set; } = "Untagged";
-		public int layer;
+		internal int layer;
 		internal bool activo = true, asset;
 		internal readonly List<Component> comps = new List<Component>();
 		public Transform transform { get; }
@@ -44,9 +44,8 @@ namespace UnityEngine {
 		}
 		internal bool EsAsset => asset || (transform.parent is not null && transform.parent.gameObject.EsAsset);
 		public bool activeSelf => activo;
-		public bool activeInHierarchy => activo && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => activo && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive(bool value) => activo = value;
-		public bool CompareTag(string t) => tag == t;
 		public T AddComponent<T>() where T : Component, new() {
 			T c = new T { go = this };
 			Engine.Serializados(c);
@@ -123,8 +122,8 @@ namespace UnityEngine {
 			rotation = wr;
 		}
 		internal Vector3 lossyScale => padre is null ? lscale : Vector3.Scale(padre.lossyScale, lscale);
-		public Vector3 localPosition { get => lpos; set => lpos = value; }
-		public Quaternion localRotation { get => lrot; set => lrot = value; }
+		internal Vector3 localPosition { get => lpos; set => lpos = value; }
+		internal Quaternion localRotation { get => lrot; set => lrot = value; }
 		public Vector3 localScale { get => lscale; set => lscale = value; }
 		public Vector3 position {
 			get => padre is null ? lpos : padre.position + padre.rotation * Vector3.Scale(padre.lossyScale, lpos);
@@ -148,7 +147,6 @@ namespace UnityEngine {
 
 	// Placeholders that only hold values.
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Material : Object {
 		public Texture mainTexture;
 		public Color color = Color.white;

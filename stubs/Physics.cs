@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public enum ForceMode { Force, Impulse }
-	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+	public enum QueryTriggerInteraction { UseGlobal, Ignore }
 
 	public class Collider : Component {
 		public bool enabled = true;
@@ -17,7 +17,7 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Collider {
-		public Vector3 center;
+		internal Vector3 center;
 		public Vector3 size = Vector3.one;
 		internal override (Vector3 min, Vector3 max) Caja {
 			get {

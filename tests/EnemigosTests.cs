@@ -4,8 +4,6 @@ using UnityEngine;
 using Xunit;
 
 public class EnemigosTests : Escena {
-	static Vector3 Frente(Transform t) => t.rotation * new Vector3(0, 0, 1);
-
 	[Fact]
 	public void J23_EnemigoPierdeGolpesConEnfriamientoYMuere() {
 		Nivel();

@@ -17,6 +17,7 @@ public abstract class Escena : IDisposable {
 	protected static gamConScr Gc => Con<gamConScr>("GameController");
 	protected static hero Heroe => GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>();
 	protected static GameObject Busca(string nombre) => Host.Objects.FirstOrDefault(g => g.name == nombre);
+	protected static Vector3 Frente(Transform t) => t.rotation * new Vector3(0, 0, 1);
 	protected static GuiItem Dibujo(string texto) => Host.Drawn.FirstOrDefault(d => d.Text == texto);
 	protected static void Pulsa(string texto) {
 		GuiItem d = Dibujo(texto);

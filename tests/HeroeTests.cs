@@ -4,7 +4,6 @@ using Xunit;
 
 public class HeroeTests : Escena {
 	static Transform Cuerpo => GameObject.FindGameObjectWithTag("Player").transform;
-	static Vector3 Frente(Transform t) => t.rotation * new Vector3(0, 0, 1);
 	static void Toca(float x, float y, float segundos) {
 		Host.Touch(x, y);
 		Host.Run(segundos);

@@ -3,8 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class ObjetosTests : Escena {
-	static Vector3 Frente(Transform t) => t.rotation * new Vector3(0, 0, 1);
-
 	[Fact]
 	public void J29_PlataformaCaeYVuelve() {
 		Nivel();
