@@ -77,6 +77,7 @@ public static class Escenas {
 		publi.AddComponent<CompraCristales>();
 		MapScript map = Obj("mapa", Vector3.zero, "GameController").AddComponent<MapScript>();
 		map.aVShop = Obj("tienda", Vector3.zero).transform;
+		map.aVShop.gameObject.AddComponent<CierraTienda>().mapa = map;
 		map.laSkin = new GUISkin();
 		map.mainCamera = camara;
 		map.tiempoDesplazamiento = 2f;
@@ -151,5 +152,13 @@ public static class Escenas {
 		Caja(lla, Vector3.one, true);
 		lla.AddComponent<llaveLista>().numObj = 1;
 		GooglePlay();
+	}
+}
+
+// The shop's close button, as the scene's UI button calls MapScript.CerrarTienda in the game.
+public class CierraTienda : MonoBehaviour {
+	public MapScript mapa;
+	void OnGUI() {
+		if (GUI.Button(new Rect(Screen.width - 2 * Screen.width / 12, 0, 2 * Screen.width / 12, Screen.width / 12), "Close")) mapa.CerrarTienda();
 	}
 }

@@ -19,10 +19,13 @@ public abstract class Escena : IDisposable {
 	protected static GameObject Busca(string nombre) => Host.Objects.FirstOrDefault(g => g.name == nombre);
 	protected static Vector3 Frente(Transform t) => t.rotation * new Vector3(0, 0, 1);
 	protected static GuiItem Dibujo(string texto) => Host.Drawn.FirstOrDefault(d => d.Text == texto);
+	protected static void Clic(float x, float y) {
+		Host.Click(x, y);
+		Host.Step();
+	}
 	protected static void Pulsa(string texto) {
 		GuiItem d = Dibujo(texto);
-		Host.Click(d.Rect.x + 5, d.Rect.y + 5);
-		Host.Step();
+		Clic(d.Rect.x + 5, d.Rect.y + 5);
 		Host.Step();
 	}
 	protected static void Tecla(KeyCode k) { Host.PressKey(k); Host.Step(); Host.Step(); }

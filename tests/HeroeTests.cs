@@ -117,11 +117,9 @@ public class HeroeTests : Escena {
 		Host.Release();
 		Host.Step();
 		Assert.Equal(0f, joy.facX);
-		Host.Click(725, 125);
-		Host.Step();
+		Clic(725, 125);
 		Assert.Equal(1, Con<alturaCamara>("CameraPosition").camPos);
-		Host.Click(330, 30);
-		Host.Step();
+		Clic(330, 30);
 		Assert.True(Gc.showQu);
 	}
 

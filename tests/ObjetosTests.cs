@@ -157,8 +157,7 @@ public class ObjetosTests : Escena {
 		h.laSkin = new GUISkin();
 		Host.Run(0.2f);
 		Assert.NotNull(Dibujo("Hola"));
-		Host.Click(400, 300);
-		Host.Step();
+		Clic(400, 300);
 		Host.Step();
 		Assert.Null(Dibujo("Hola"));
 	}

@@ -63,8 +63,7 @@ public class PantallasTests : Escena {
 	public void J3_PlanetaAbreLanzamientoYCargaNivel() {
 		Host.Load(Escenas.Mapa);
 		Host.Run(0.5f);
-		Host.Click(200, 120);
-		Host.Step();
+		Clic(200, 120);
 		Assert.NotNull(Dibujo("Level 1 Go!"));
 		Assert.NotNull(Dibujo("Get all barrels"));
 		Pulsa("Level 1 Go!");
@@ -80,10 +79,9 @@ public class PantallasTests : Escena {
 		MapScript map = Con<MapScript>("GameController");
 		Pulsa("Shop");
 		Assert.True(map.aVShop.gameObject.activeSelf);
-		Host.Click(200, 120);
-		Host.Step();
+		Clic(200, 120);
 		Assert.Null(Dibujo("Level 1 Go!"));
-		map.CerrarTienda();
+		Pulsa("Close");
 		Assert.False(map.aVShop.gameObject.activeSelf);
 		Host.PressKey(KeyCode.Escape);
 		Host.Step();
@@ -102,8 +100,7 @@ public class PantallasTests : Escena {
 		Host.Run(0.5f);
 		Assert.Equal(1, Host.AdsShown);
 		Assert.Equal(3, Guardado()[42].tornillos);
-		Host.Click(200, 120);
-		Host.Step();
+		Clic(200, 120);
 		Assert.NotNull(Dibujo("Level 1 Go!"));
 	}
 
@@ -144,8 +141,7 @@ public class PantallasTests : Escena {
 		Pulsa("Back");
 		Pulsa("Cristals");
 		Assert.True(gc.aVShop.gameObject.activeSelf);
-		Host.Click(790, 10);
-		Host.Step();
+		Clic(790, 10);
 		Assert.False(gc.aVShop.gameObject.activeSelf);
 		Assert.False(gc.showQu);
 		Host.SetLanguage(SystemLanguage.Spanish);
@@ -160,12 +156,10 @@ public class PantallasTests : Escena {
 		gc.numCri = 15;
 		Tecla(KeyCode.Escape);
 		Pulsa("Items");
-		Host.Click(1.55f * 800 / 6 + 5, 165);
-		Host.Step();
+		Clic(1.55f * 800 / 6 + 5, 165);
 		Assert.Equal(0, gc.numCri);
 		Assert.True(Guardado()[1].secreto);
-		Host.Click(1.55f * 800 / 6 + 5, 165);
-		Host.Step();
+		Clic(1.55f * 800 / 6 + 5, 165);
 		Assert.Equal(1, gc.selecTraje);
 		Assert.Equal("traje1", Heroe.elTraje.material.mainTexture.name);
 	}
@@ -192,8 +186,7 @@ public class PantallasTests : Escena {
 		Assert.True(Guardado()[1].barril5);
 		Host.Run(0.6f);
 		Assert.NotNull(Dibujo("5"));
-		Host.Click(200, 120);
-		Host.Step();
+		Clic(200, 120);
 		Assert.Null(Dibujo("Get all barrels"));
 	}
 
@@ -209,8 +202,7 @@ public class PantallasTests : Escena {
 		Assert.Equal(0, Guardado()[42].tornillos);
 		Assert.NotNull(Dibujo("Oh no! You ran out of lives!"));
 		Assert.Equal(0f, Time.timeScale);
-		Host.Click(400, 240);
-		Host.Step();
+		Clic(400, 240);
 		Assert.Equal(Escenas.Mapa, Host.ActiveScene);
 	}
 
