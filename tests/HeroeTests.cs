@@ -28,6 +28,15 @@ public class HeroeTests : Escena {
 	}
 
 	[Fact]
+	public void J10_ConMandoSaltaConJump() {
+		Host.SetJoysticks("mando");
+		Nivel();
+		Host.SetButton("Jump", true);
+		Host.Run(0.3f);
+		Assert.True(Heroe.transform.position.y > 2f);
+	}
+
+	[Fact]
 	public void J11_AtaqueActivaElColliderMedioEnfriamiento() {
 		Nivel();
 		GameObject golpe = Escenas.Obj("golpe", new Vector3(0, 1, 1), padre: Heroe.transform);

@@ -151,6 +151,20 @@ public class PantallasTests : Escena {
 	}
 
 	[Fact]
+	public void J6_SalirGuardaYCierra() {
+		Nivel();
+		File.Delete(Path.Combine(datos, "savePant.sve"));
+		Tecla(KeyCode.Escape);
+		Pulsa("Quit");
+		Pulsa("Back");
+		Assert.NotNull(Dibujo("Main  menu"));
+		Pulsa("Quit");
+		Pulsa("Quit");
+		Assert.True(Host.QuitRequested);
+		Assert.Equal(43, Guardado().Count);
+	}
+
+	[Fact]
 	public void J6_ComprarYVestirTraje() {
 		gamConScr gc = Nivel();
 		gc.numCri = 15;
