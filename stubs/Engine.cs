@@ -17,7 +17,6 @@ namespace UnityEngine {
 		static readonly List<Rutina> rutinas = new List<Rutina>();
 		static readonly Dictionary<Object, float> aDestruir = new Dictionary<Object, float>();
 		internal static readonly Dictionary<string, Action> escenas = new Dictionary<string, Action>();
-		internal static readonly List<string> errores = new List<string>();
 		internal static string escena = "";
 		static string cargaPendiente;
 		static AsyncOperation cargaAsync;
@@ -26,9 +25,11 @@ namespace UnityEngine {
 		internal static bool salir;
 
 		internal static void Reset() {
-			objetos.Clear(); scripts.Clear(); rutinas.Clear(); aDestruir.Clear(); escenas.Clear(); errores.Clear();
+			objetos.Clear(); scripts.Clear(); rutinas.Clear(); aDestruir.Clear(); escenas.Clear();
 			escena = ""; cargaPendiente = null; cargaAsync = null; frame = 0; inicioNivel = 0; salir = false;
 			Time.Reset();
+			Physics.Limpia();
+			PlayerPrefs.cargado = null;
 		}
 
 		// Unity starts a new component's list, array and string fields empty, never null.
@@ -76,10 +77,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Error(string texto) {
-			errores.Add(texto);
-			Console.Error.WriteLine(texto);
-		}
+		internal static void Error(string texto) => Console.Error.WriteLine(texto);
 
 		// Sends a message to every script on the object, as Unity does for physics messages.
 		internal static void Envia(GameObject go, string nombre, object arg) {
@@ -391,7 +389,7 @@ namespace UnityEngine {
 	// Kept in a file in the data folder, as the player keeps them between runs.
 	public static class PlayerPrefs {
 		static Dictionary<string, JsonElement> valores;
-		static string cargado;
+		internal static string cargado;
 		static string Archivo => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 		static Dictionary<string, JsonElement> Valores() {
 			if (cargado != Archivo) {

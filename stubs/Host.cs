@@ -39,7 +39,6 @@ namespace StandIn {
 			for (float t = 0; t < seconds - dt / 2 && !Engine.salir; t += dt) Engine.Paso(dt);
 		}
 		public static bool QuitRequested => Engine.salir;
-		public static IReadOnlyList<string> Errors => Engine.errores;
 
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void SetLanguage(SystemLanguage language) => Application.systemLanguage = language;

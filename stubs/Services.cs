@@ -21,8 +21,7 @@ namespace UnityEngine {
 		static Usuario usuario = new Usuario();
 		internal static readonly Dictionary<string, double> logros = new Dictionary<string, double>();
 		internal static readonly List<(string tabla, long puntos)> puntuaciones = new List<(string, long)>();
-		internal static int ventanas;
-		internal static void Reset() { usuario = new Usuario(); logros.Clear(); puntuaciones.Clear(); ventanas = 0; }
+		internal static void Reset() { usuario = new Usuario(); logros.Clear(); puntuaciones.Clear(); }
 		public static ILocalUser localUser => usuario;
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) {
 			if (usuario.authenticated) logros[achievementID] = progress;
@@ -32,8 +31,9 @@ namespace UnityEngine {
 			if (usuario.authenticated) puntuaciones.Add((board, score));
 			callback(usuario.authenticated);
 		}
-		public static void ShowLeaderboardUI() => ventanas++;
-		public static void ShowAchievementsUI() => ventanas++;
+		// No window to open here.
+		public static void ShowLeaderboardUI() { }
+		public static void ShowAchievementsUI() { }
 	}
 }
 
