@@ -70,7 +70,7 @@ namespace UnityEngine {
 		}
 		// Unity's order: z, then x, then y.
 		public static Quaternion Euler(float x, float y, float z) => Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
-		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+		internal static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 		public static Quaternion LookRotation(Vector3 forward) {
 			Vector3 f = forward.normalized;
 			if (f == Vector3.zero) return identity;
