@@ -130,6 +130,25 @@ public class HeroeTests : Escena {
 		Assert.Equal(1, Con<alturaCamara>("CameraPosition").camPos);
 		Clic(330, 30);
 		Assert.True(Gc.showQu);
+		// Top layout (botTam 61, pad drawn from 30.5 to 213.5): the middle of each arrow, then the buttons.
+		Host.Step();
+		Pulsa("Options");
+		Pulsa("Top");
+		Clic(700, 20);
+		joy.showB3 = true;
+		foreach ((float x, float y, float fx, float fy) in new[] { (122f, 61f, 0f, 1f), (122f, 183f, 0f, -1f), (61f, 122f, -1f, 0f), (183f, 122f, 1f, 0f) }) {
+			Host.Touch(x, y);
+			Host.Run(0.1f);
+			Assert.Equal((fx, fy), (joy.facX, joy.facY));
+			Host.Release();
+			Host.Step();
+		}
+		Host.Touch(685, 100);
+		Host.Run(0.1f);
+		Assert.Equal((true, false), (joy.botUno, joy.botTre));
+		Host.Touch(617, 64);
+		Host.Run(0.1f);
+		Assert.Equal((false, true), (joy.botUno, joy.botTre));
 	}
 
 	[Fact]

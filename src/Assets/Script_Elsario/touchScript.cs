@@ -292,18 +292,18 @@ public class touchScript : MonoBehaviour {
     {
 
         boArIz = new Rect(0 , (Screen.height - 1.5f * botTam), (botTam * 1.5f), (botTam * 1.5f));
-        boArCe = new Rect((botTam), (Screen.height - 1.5f * botTam), (botTam), (botTam * 1.5f));
-        boArDe = new Rect((2 * botTam), (Screen.height - 1.5f * botTam), (botTam * 1.5f), (botTam * 1.5f));
+        boArCe = new Rect((1.5f * botTam), (Screen.height - 1.5f * botTam), (botTam), (botTam * 1.5f));
+        boArDe = new Rect((2.5f * botTam), (Screen.height - 1.5f * botTam), (botTam * 1.5f), (botTam * 1.5f));
         boCeIz = new Rect(0 , (Screen.height - 2.5f * botTam), (botTam * 2f), (botTam));
-        boCeDe = new Rect((1.5f * botTam), (Screen.height - 2.5f * botTam), (botTam * 2.5f), (botTam));
+        boCeDe = new Rect((2 * botTam), (Screen.height - 2.5f * botTam), (botTam * 2.5f), (botTam));
         boAbIz = new Rect(0 , (Screen.height - 4f * botTam), (botTam * 1.5f), (botTam * 1.5f));
-        boAbCe = new Rect((botTam), (Screen.height - 4f * botTam), (botTam), (botTam * 1.5f));
-        boAbDe = new Rect((2 * botTam), (Screen.height - 4f * botTam), (botTam * 1.5f), (botTam * 1.5f));
+        boAbCe = new Rect((1.5f * botTam), (Screen.height - 4f * botTam), (botTam), (botTam * 1.5f));
+        boAbDe = new Rect((2.5f * botTam), (Screen.height - 4f * botTam), (botTam * 1.5f), (botTam * 1.5f));
 
         
         bot02 = new Rect((Screen.width - 2 * botTam), (Screen.height - 4 * botTam), (2 * botTam),(2 * botTam));
-        bot03 = new Rect((Screen.width - 3.8f * botTam), (Screen.height - 2 * botTam), (2 * botTam), (2 * botTam));
-        bot01 = new Rect((Screen.width - 2 * botTam), (Screen.height - 1.6f * botTam), (1.6f * botTam), (1.6f * botTam));
+        bot03 = new Rect((Screen.width - 3.8f * botTam), (Screen.height - 1.6f * botTam), (1.6f * botTam), (1.6f * botTam));
+        bot01 = new Rect((Screen.width - 2 * botTam), (Screen.height - 2 * botTam), (2 * botTam), (2 * botTam));
 
         cambio = false;
 
