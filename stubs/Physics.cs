@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics (Unity can't be had here), plain: axis-aligned box colliders (no
-// rotation), gravity and rest on solid colliders, forces, trigger and collision messages, raycasts.
+// rotation), gravity, rest and friction on solid colliders, forces, trigger and collision messages, raycasts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,7 +69,7 @@ namespace UnityEngine {
 
 	public static class Physics {
 		static readonly Vector3 gravedad = new Vector3(0, -9.81f, 0);
-		const float contacto = 0.01f;
+		const float contacto = 0.01f, rozamiento = 0.6f;
 		static HashSet<(Collider, Collider)> disparos = new HashSet<(Collider, Collider)>(), choques = new HashSet<(Collider, Collider)>();
 
 		internal static void Limpia() { disparos.Clear(); choques.Clear(); }
@@ -95,9 +95,14 @@ namespace UnityEngine {
 				if (rb.useGravity) rb.velocity += gravedad * dt;
 				rb.transform.position += rb.velocity * dt;
 				if (!rb.detectCollisions) continue;
+				bool apoyado = false;
 				foreach (Collider propio in todos.Where(c => !c.isTrigger && Cuerpo(c) == rb))
 					foreach (Collider otro in todos.Where(c => !c.isTrigger && Cuerpo(c) != rb))
-						if (Solapan(propio, otro, 0f)) Separa(rb, propio, otro);
+						if (Solapan(propio, otro, 0f)) apoyado |= Separa(rb, propio, otro);
+				// Friction of the collider it rests on: the horizontal speed falls at 0.6 x gravity, down to 0.
+				Vector3 v = rb.velocity, h = new Vector3(v.x, 0, v.z);
+				float freno = rozamiento * -gravedad.y * dt;
+				if (apoyado) rb.velocity = h.magnitude <= freno ? new Vector3(0, v.y, 0) : v - h * (freno / h.magnitude);
 			}
 			var nuevosDisparos = new HashSet<(Collider, Collider)>();
 			var nuevosChoques = new HashSet<(Collider, Collider)>();
@@ -117,8 +122,8 @@ namespace UnityEngine {
 			choques = nuevosChoques;
 		}
 
-		// Pushes the body out of a solid collider along the axis of least overlap.
-		static void Separa(Rigidbody rb, Collider propio, Collider otro) {
+		// Pushes the body out of a solid collider along the axis of least overlap; true when pushed up (resting on it).
+		static bool Separa(Rigidbody rb, Collider propio, Collider otro) {
 			var (amin, amax) = propio.Caja;
 			var (bmin, bmax) = otro.Caja;
 			float[] empuje = { bmax.x - amin.x, bmin.x - amax.x, bmax.y - amin.y, bmin.y - amax.y, bmax.z - amin.z, bmin.z - amax.z };
@@ -130,6 +135,7 @@ namespace UnityEngine {
 			if (k / 2 == 1 && v.y * d.y < 0) v.y = 0;
 			if (k / 2 == 2 && v.z * d.z < 0) v.z = 0;
 			rb.velocity = v;
+			return k == 2;
 		}
 
 		static void Avisa(Collider a, Collider b, string mensaje) {

@@ -64,6 +64,12 @@ public class ObjetosTests : Escena {
 		Host.Run(1f);
 		Assert.True(caja.transform.position.x > 13f);
 		Assert.True(Heroe.transform.position.z > 1f);
+		// Out of the zone, the floor's friction stops him, still on the floor.
+		Host.Run(0.5f);
+		float z = Heroe.transform.position.z;
+		Host.Run(0.5f);
+		Assert.Equal(z, Heroe.transform.position.z);
+		Assert.InRange(Heroe.transform.position.y, 0.98f, 1.02f);
 	}
 
 	[Fact]
