@@ -130,7 +130,8 @@ public class HeroeTests : Escena {
 		Assert.Equal(1, Con<alturaCamara>("CameraPosition").camPos);
 		Clic(330, 30);
 		Assert.True(Gc.showQu);
-		// Top layout (botTam 61, pad drawn from 30.5 to 213.5): the middle of each arrow, then the buttons.
+		// Top layout (botTam 61, pad drawn from 30.5 to 213.5): the middle of each arrow; a corner of the red button
+		// that the green one used to take, and the middle of the green.
 		Host.Step();
 		Pulsa("Options");
 		Pulsa("Top");
