@@ -173,9 +173,12 @@ public class PantallasTests : Escena {
 		Clic(1.55f * 800 / 6 + 5, 165);
 		Assert.Equal(0, gc.numCri);
 		Assert.True(Guardado()[1].secreto);
+		Assert.Equal(0, Guardado()[41].tornillos);
 		Clic(1.55f * 800 / 6 + 5, 165);
 		Assert.Equal(1, gc.selecTraje);
 		Assert.Equal("traje1", Heroe.elTraje.material.mainTexture.name);
+		gc.SavePantalla();
+		Assert.True(Guardado()[1].secreto);
 	}
 
 	[Fact]
@@ -225,6 +228,8 @@ public class PantallasTests : Escena {
 		Host.Load(Escenas.Nivel);
 		Host.Step();
 		Assert.Equal(43, Guardado().Count);
+		Host.Run(0.5f);
+		Assert.Equal(3, Gc.lives);
 	}
 
 	[Fact]
@@ -238,6 +243,8 @@ public class PantallasTests : Escena {
 		Host.Scene("2", () => { SaveLoadTest s = Crea(); s.curBarril3 = true; s.curTornillos = 7; });
 		Host.Load("2");
 		Tecla(KeyCode.Menu);
+		Host.Scene("menu", () => Crea());
+		Host.Load("menu");
 		Host.Scene("2", () => Crea());
 		Host.Load("2");
 		SaveLoadTest leido = Busca("guardado").GetComponent<SaveLoadTest>();

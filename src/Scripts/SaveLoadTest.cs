@@ -138,6 +138,8 @@ public class SaveLoadTest : MonoBehaviour
                         
                     }
                 }
+            }catch(System.FormatException){
+                Debug.Log("error al adquirir pantalla");
             }catch{
                 Save();
                 Debug.LogError("No text");

@@ -630,6 +630,7 @@ public class gamConScr : MonoBehaviour {
 						if(tra1 == false && numCri > 14 && GUI.Button(new Rect(1.55f*Screen.width/6, 2*Screen.height/6, 0.8f*Screen.width/5, 2*Screen.height/6), texTraje[1])){      
 							numCri -= 15;           
 							listaPantallas[1].secreto = true;           
+							listaPantallas[41].tornillos = numCri;
 							tra1 = true;            
 							Save();         
 						}               
@@ -642,6 +643,7 @@ public class gamConScr : MonoBehaviour {
 						if(tra2 == false && numCri > 14 && GUI.Button(new Rect(2.51f*Screen.width/6, 2*Screen.height/6, 0.8f*Screen.width/5, 2*Screen.height/6), texTraje[2])){      
 							numCri -= 15;           
 							listaPantallas[2].secreto = true;           
+							listaPantallas[41].tornillos = numCri;
 							tra2 = true;            
 							Save();         
 						}               
@@ -654,6 +656,7 @@ public class gamConScr : MonoBehaviour {
 						if(tra3 == false && numCri > 14 && GUI.Button(new Rect(3.47f*Screen.width/6, 2*Screen.height/6, 0.8f*Screen.width/5, 2*Screen.height/6), texTraje[3])){      
 							numCri -= 15;           
 							listaPantallas[3].secreto = true;           
+							listaPantallas[41].tornillos = numCri;
 							tra3 = true;            
 							Save();         
 						}               
@@ -666,6 +669,7 @@ public class gamConScr : MonoBehaviour {
 						if(tra4 == false && numCri > 14 && GUI.Button(new Rect(4.44f*Screen.width/6, 2*Screen.height/6, 0.8f*Screen.width/5, 2*Screen.height/6), texTraje[4])){      
 							numCri -= 15;           
 							listaPantallas[5].secreto = true;           
+							listaPantallas[41].tornillos = numCri;
 							tra4 = true;            
 							Save();         
 						}               
@@ -930,6 +934,7 @@ public class gamConScr : MonoBehaviour {
 			curTornillos = curTor;      
 		}   
 		try{    
+			curSecreto = curSecreto || listaPantallas[curPantalla].secreto;
 			listaPantallas.RemoveAt(curPantalla);       
 			listaPantallas.Insert(curPantalla, new DatosPantalla(curPantalla,curTornillos,curTime,curBarril1,curBarril2,curBarril3,curBarril4,curBarril5,curLlave1,curLlave2,curLlave3,curLlave4,curLlave5,curSecreto,curHitMax));        
 			listaPantallas[0].tornillos = selecTraje;   
@@ -992,6 +997,7 @@ public class gamConScr : MonoBehaviour {
 			for(int i=0;i<41;i++){      
 				listaPantallas.Add(new DatosPantalla(i,0,99999,false,false,false,false,false,false,false,false,false,false,false,false));   
 			}
+			listaPantallas[40].tornillos = 3;
 				listaPantallas.Add(new DatosPantalla(41,1,99999,false,false,false,false,false,false,false,false,false,false,false,false));      
 				listaPantallas.Add(new DatosPantalla(42,1,99999,false,false,false,false,false,false,false,false,false,false,false,false));      
 			Save();         
