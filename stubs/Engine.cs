@@ -364,7 +364,7 @@ namespace UnityEngine {
 	public static class Application {
 		public static string persistentDataPath { get; internal set; } = ".";
 		public static SystemLanguage systemLanguage { get; internal set; }
-		public static RuntimePlatform platform => RuntimePlatform.Android;
+		public static RuntimePlatform platform { get; internal set; }
 		public static void Quit() => Engine.salir = true;
 	}
 

@@ -26,6 +26,7 @@ namespace StandIn {
 			AudioListener.volume = 1f;
 			Application.persistentDataPath = dataPath;
 			Application.systemLanguage = SystemLanguage.English;
+			Application.platform = RuntimePlatform.Android;
 			SetScreen(800, 480);
 		}
 		public static void Scene(string name, Action build) => Engine.escenas[name] = build;
@@ -42,6 +43,7 @@ namespace StandIn {
 
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		public static void SetLanguage(SystemLanguage language) => Application.systemLanguage = language;
+		public static void SetPlatform(RuntimePlatform platform) => Application.platform = platform;
 
 		// Input: GUI coordinates from the top left; mouse and touch see them from the bottom left.
 		public static void SetAxis(string name, float value) => Input.ejes[name] = value;

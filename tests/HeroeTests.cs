@@ -28,8 +28,15 @@ public class HeroeTests : Escena {
 	}
 
 	[Fact]
-	public void J10_ConMandoSaltaConJump() {
+	public void J10_ConMandoOEnLaWebSaltaConJump() {
 		Host.SetJoysticks("mando");
+		Nivel();
+		Host.SetButton("Jump", true);
+		Host.Run(0.3f);
+		Assert.True(Heroe.transform.position.y > 2f);
+		Host.SetButton("Jump", false);
+		Host.SetJoysticks();
+		Host.SetPlatform(RuntimePlatform.WebGLPlayer);
 		Nivel();
 		Host.SetButton("Jump", true);
 		Host.Run(0.3f);
@@ -177,6 +184,11 @@ public class HeroeTests : Escena {
 		padre.transform.position = new Vector3(50, -7, 0);
 		Host.Step();
 		Assert.Null(Busca("npc"));
+		Host.SetPlatform(RuntimePlatform.WebGLPlayer);
+		Nivel();
+		Host.SetAxis("Vertical", 1);
+		Host.Step();
+		Assert.Equal(1f, Cuerpo.GetComponent<Animator>().GetFloat("Forward"));
 	}
 
 	[Fact]

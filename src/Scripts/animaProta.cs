@@ -38,7 +38,7 @@ public class animaProta : MonoBehaviour
             }
         }
         catch{
-            test = false;
+            test = Application.platform == RuntimePlatform.WebGLPlayer;
         }
     }
 

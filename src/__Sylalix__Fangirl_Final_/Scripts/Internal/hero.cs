@@ -113,7 +113,7 @@ try{
 		test = true;
 	}
 }catch{
-	test = false;
+	test = Application.platform == RuntimePlatform.WebGLPlayer;
 }
 
 traRen.gameObject.SetActive(false);
