@@ -174,7 +174,7 @@ namespace UnityEngine {
 		public bool mute;
 		public int timeSamples;
 		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
+		public void Play() { isPlaying = true; timeSamples = 0; }
 	}
 	public static class AudioListener { public static float volume = 1f; }
 	public class GUIStyleState { public Color textColor = Color.white; }

@@ -43,11 +43,12 @@ public class ObjetosTests : Escena {
 		creceScr c = Escenas.Obj("crece", new Vector3(5, 0, 0)).AddComponent<creceScr>();
 		Host.Run(0.5f);
 		float tam = c.transform.localScale.x;
-		Assert.True(tam > 1.5f);
+		Assert.InRange(tam, 0.5f, 0.7f);
 		Host.Run(1f);
 		tam = c.transform.localScale.x;
 		Host.Run(1f);
 		Assert.Equal(tam, c.transform.localScale.x);
+		Assert.InRange(tam, 0.9f, 1f);
 	}
 
 	[Fact]
@@ -183,6 +184,9 @@ public class ObjetosTests : Escena {
 		Host.Run(3.5f);
 		Assert.Equal(m.cancion, m.auSou.clip);
 		Assert.True(m.auSou.isPlaying);
+		m.auSou.timeSamples = 100;
+		Host.Step();
+		Assert.Equal(100, m.auSou.timeSamples);
 		Assert.InRange(c.m_MyAudioSource.volume, 0.85f, 0.95f);
 		Assert.True(baseSong.mute);
 		Heroe.transform.position = new Vector3(0, 1, 20);

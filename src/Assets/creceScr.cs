@@ -28,7 +28,7 @@ public class creceScr : MonoBehaviour
             unaVez = false;
         }
         if (unaVez) {
-            transform.localScale += new Vector3(tamano, tamano, tamano);
+            transform.localScale = new Vector3(tamano, tamano, tamano);
         }
     }
 }

@@ -14,7 +14,7 @@ public float PlaDel = 1f;
 	
 	void Update ()
 	{
-		if (auSou) {
+		if (auSou && !auSou.isPlaying) {
 						auSou.clip = cancion;
 						auSou.Play ();
 				}
