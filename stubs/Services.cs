@@ -39,7 +39,14 @@ namespace UnityEngine {
 
 namespace GooglePlayGames {
 	public class PlayGamesPlatform {
+		public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform();
 		public static PlayGamesPlatform Activate() => new PlayGamesPlatform();
+		// Adds the steps to what the achievement holds.
+		public void IncrementAchievement(string achievementID, int steps, Action<bool> callback) {
+			bool dentro = UnityEngine.Social.localUser.authenticated;
+			if (dentro) UnityEngine.Social.logros[achievementID] = UnityEngine.Social.logros.GetValueOrDefault(achievementID) + steps;
+			callback(dentro);
+		}
 	}
 }
 

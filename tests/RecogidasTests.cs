@@ -65,6 +65,7 @@ public class RecogidasTests : Escena {
 		Assert.True(gc.curSecreto);
 		Assert.Equal(100.0, Host.Achievements[ZALRIVO.GPGSIds.achievement_braaains]);
 		Assert.Contains("cerebro cogido en pantalla 1", Host.AnalyticsEvents);
+		Host.Run(2f);
 		Assert.Null(Busca("cerebro"));
 	}
 }

@@ -18,10 +18,12 @@ public class ServiciosTests : Escena {
 		gamConScr gc = Nivel();
 		Host.Run(2f);
 		Pieza<consigueLogro>("logro", new Vector3(0, 1, 2)).elLogro = "A";
-		consigueLogro paso = Pieza<consigueLogro>("logroPaso", new Vector3(0, 1, 3));
-		paso.elLogro = "B";
-		paso.crece = true;
-		paso.paso = 2;
+		foreach (float z in new[] { 3f, 4f }) {
+			consigueLogro paso = Pieza<consigueLogro>("logroPaso", new Vector3(0, 1, z));
+			paso.elLogro = "B";
+			paso.crece = true;
+			paso.paso = 2;
+		}
 		GameObject objetivo = Escenas.Obj("objetivo", Vector3.zero);
 		LogroPorDestruccion lpd = Escenas.Obj("lpd", Vector3.zero).AddComponent<LogroPorDestruccion>();
 		lpd.ObjParaDestruir = objetivo;
@@ -30,7 +32,7 @@ public class ServiciosTests : Escena {
 		ltb.logBar = "D";
 		ltb.logLla = "E";
 		Camina(0.5f);
-		Assert.Equal((100.0, 2.0), (Host.Achievements["A"], Host.Achievements["B"]));
+		Assert.Equal((100.0, 4.0), (Host.Achievements["A"], Host.Achievements["B"]));
 		Assert.False(Host.Achievements.ContainsKey("C"));
 		Object.Destroy(objetivo);
 		Host.Run(0.1f);
@@ -41,6 +43,7 @@ public class ServiciosTests : Escena {
 		for (int i = 1; i <= 5; i++) gc.sumaLLa(i);
 		Host.Run(0.1f);
 		Assert.True(Host.Achievements.ContainsKey("E"));
+		Host.Run(2f);
 		Assert.Null(Busca("ltb"));
 		Host.Load(Escenas.Mapa);
 		Escenas.Obj("logroTornillos", Vector3.zero).AddComponent<logroTornillos>().elLogro = "F";

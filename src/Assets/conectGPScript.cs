@@ -90,7 +90,7 @@ public class conectGooglePlay : MonoBehaviour
 
         if (Social.localUser.authenticated)
         {
-            Social.ReportProgress(achievement, stepsToIncrement, (bool success) =>
+            PlayGamesPlatform.Instance.IncrementAchievement(achievement, stepsToIncrement, (bool success) =>
             {
                 if (success)
                 {

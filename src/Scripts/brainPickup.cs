@@ -37,10 +37,10 @@ public class brainPickup : MonoBehaviour
                 }
             }catch{
                 StartCoroutine(EsperaDosSegundos());
-                Destroy(transform.gameObject);
+                Destroy(transform.gameObject, 2f);
             } 
             StartCoroutine(EsperaDosSegundos());
-            Destroy(transform.gameObject);
+            Destroy(transform.gameObject, 2f);
         }
     }
 

@@ -26,6 +26,7 @@ public class LogroPorDestruccion : MonoBehaviour
         {
             callPlay.Achieve(elLogro);
             StartCoroutine(BorrarEsto());
+            enabled = false;
             
         }
     }

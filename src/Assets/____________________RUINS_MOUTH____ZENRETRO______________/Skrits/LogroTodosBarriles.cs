@@ -35,7 +35,8 @@ public class LogroTodosBarriles : MonoBehaviour
         {
             StartCoroutine(EsperaDosSegundos());
 
-            Destroy(this.gameObject);
+            Destroy(this.gameObject, 2f);
+            enabled = false;
         }
         if (logBarB)
         {
