@@ -14,7 +14,7 @@ public class conectGooglePlay : MonoBehaviour
     public string achievement = "ACHIEVEMENT_ID_PLACEHOLDER";
     private bool conected;
     public float stepsToIncrement;
-    private bool errrr;
+    private bool falloLogin;
     private static bool once=false;
     public GUISkin laSkin;
 
@@ -47,7 +47,7 @@ public class conectGooglePlay : MonoBehaviour
 
     private void ConectarGoogle()
     {
-        if (!conected && !errrr) {
+        if (!conected && !falloLogin) {
             Social.localUser.Authenticate((bool success) => {
                 // handle success or failure
                 if (success)
@@ -57,7 +57,7 @@ public class conectGooglePlay : MonoBehaviour
                 }
                 else
                 {
-                    errrr = true;
+                    falloLogin = true;
                     Debug.Log("Login failed for some reason");
                 }
             });
@@ -173,7 +173,7 @@ public class conectGooglePlay : MonoBehaviour
                     if (GUI.Button(new Rect(0, 0, 0.125f * Screen.height, 0.125f * Screen.height), string.Empty))
                     {
                         conected = false;
-                        errrr = false;
+                        falloLogin = false;
                         ConectarGoogle();
                     };
                     GUI.DrawTexture(new Rect(5, 4, 0.1f * Screen.height, 0.1f * Screen.height), gpTxtr);
@@ -203,7 +203,7 @@ public class conectGooglePlay : MonoBehaviour
                     if (GUI.Button(new Rect(0, Screen.height - 0.125f * Screen.height, 0.125f * Screen.height, 0.125f * Screen.height), string.Empty))
                     {
                         conected = false;
-                        errrr = false;
+                        falloLogin = false;
                         ConectarGoogle();
                     };
                     GUI.DrawTexture(new Rect(5, Screen.height - 0.125f * Screen.height + 4, 0.1f * Screen.height, 0.1f * Screen.height), gpTxtr);

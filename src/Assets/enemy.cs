@@ -86,8 +86,8 @@ public class enemy : MonoBehaviour
 
             try
             {
-                PowHero colMoCor = (PowHero)powHer.GetComponent("PowHero");
-                colMoCor.StartCoroutine(PowPar(other.transform));
+                PowHero powScr = (PowHero)powHer.GetComponent("PowHero");
+                powScr.StartCoroutine(PowPar(other.transform));
             }
             catch
             {

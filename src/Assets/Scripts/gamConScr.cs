@@ -505,9 +505,9 @@ public class gamConScr : MonoBehaviour {
 							GUI.Label(new Rect(0.5f*Screen.width/6, 2.4f*Screen.height/6, Screen.width/5, Screen.height/6), "Show fps");  
 							if(GUI.Button(new Rect(Screen.width/2 - 1f*Screen.width/5, 4.3f*Screen.height/6, Screen.width/5, Screen.height/6), "Top")){                               
 								PlayerPrefs.SetInt("touchPad", 1);      
-								touchScript bala = avJoys.GetComponent<touchScript>();                  
-								bala.touPos = 1;                    
-								bala.touArr();                  
+								touchScript botArr = avJoys.GetComponent<touchScript>();                  
+								botArr.touPos = 1;                    
+								botArr.touArr();                  
 							}               
 							if(GUI.Button(new Rect(Screen.width/2 + 0f*Screen.width/5, 4.3f*Screen.height/6, Screen.width/5, Screen.height/6), "Bottom")){                               
 								PlayerPrefs.SetInt("touchPad", 0);      
@@ -563,9 +563,9 @@ public class gamConScr : MonoBehaviour {
 							GUI.Label(new Rect(0.5f*Screen.width/6, 2.4f*Screen.height/6, Screen.width/5, Screen.height/6), "Mostrar fps");  
 							if(GUI.Button(new Rect(Screen.width/2 - 1f*Screen.width/5, 4.3f*Screen.height/6, Screen.width/5, Screen.height/6), "Arriba")){ 
 								PlayerPrefs.SetInt("touchPad", 1);      
-								touchScript bala = avJoys.GetComponent<touchScript>();                  
-								bala.touPos = 1;                    
-								bala.touArr();                  
+								touchScript botArr = avJoys.GetComponent<touchScript>();                  
+								botArr.touPos = 1;                    
+								botArr.touArr();                  
 							}               
 							if(GUI.Button(new Rect(Screen.width/2 + 0f*Screen.width/5, 4.3f*Screen.height/6, Screen.width/5, Screen.height/6), "Abajo")){ 
 								PlayerPrefs.SetInt("touchPad", 0);      
