@@ -21,10 +21,9 @@ public class barrilLista : MonoBehaviour
 
     private void OnTriggerEnter(Collider other){
         if(other.transform.CompareTag("Player")){
-            gamConScr script = (gamConScr)gCScr.GetComponent("gamConScr");
-            script.sumaBar(numObj);
+            gCScr.sumaBar(numObj);
             
-            AnalyticsResult result = Analytics.CustomEvent("Pantalla "+script.curPantalla + " barril "+numObj);
+            Analytics.CustomEvent("Pantalla "+gCScr.curPantalla + " barril "+numObj);
             try{
                 if(auSou){
                     auSou.clip = sonPik;

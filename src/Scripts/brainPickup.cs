@@ -23,12 +23,11 @@ public class brainPickup : MonoBehaviour
 
     private void OnTriggerEnter(Collider other){
         if(other.transform.CompareTag("Player")){
-            gamConScr script = (gamConScr)gCScr.GetComponent("gamConScr");
-            script.curSecreto = true;
+            gCScr.curSecreto = true;
             cGPScr = (conectGooglePlay)GameObject.FindGameObjectWithTag("GooglePlayTag").GetComponent("conectGooglePlay");
             cGPScr.Achieve(logro);
             
-            AnalyticsResult result = Analytics.CustomEvent("cerebro cogido en pantalla " + script.curPantalla);
+            Analytics.CustomEvent("cerebro cogido en pantalla " + gCScr.curPantalla);
 
             try{
                 if(auSou){

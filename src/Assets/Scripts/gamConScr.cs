@@ -167,8 +167,7 @@ public class gamConScr : MonoBehaviour {
 			hits = 0;   
 		}   
 		if(hits == 0){
-			hero heh = avHero.GetComponentInParent<hero>();
-			heh.Dead(); 
+			avHero.GetComponentInParent<hero>().Dead(); 
 			lives--;    
 			hits = maxHit;  
 		}   
@@ -210,10 +209,6 @@ public class gamConScr : MonoBehaviour {
 	void FpsDisplay() {
 		fpsDisplay.gameObject.SetActive(true);
 	}
-
-	static Action<bool> pi;   
-
-	static Action<bool> pj;      
 
 	void OnGUI() {      
 		GUI.skin = laSkin;  
@@ -848,7 +843,7 @@ public class gamConScr : MonoBehaviour {
 		if(barriles == 5){  
 			if(timeLevel < curTime){          
 				curTime = timeLevel;            
-				long traducTime =(long)Convert.ToInt64(timeLevel*1000);    
+				long traducTime = Convert.ToInt64(timeLevel*1000);    
 				Social.ReportScore(traducTime,paraLadder,(bool success) => {       
 					if (success) {                 
 						Debug.Log("You've successfully logged in ladder");         
@@ -858,7 +853,7 @@ public class gamConScr : MonoBehaviour {
 					return;             
 				});
 			}else{         
-				long traducTime = (long)Convert.ToInt64(curTime*1000);      
+				long traducTime = Convert.ToInt64(curTime*1000);      
 				Social.ReportScore(traducTime,paraLadder,(bool success) => {       
 					if (success) {                 
 						Debug.Log("You've successfully logged in ladder");         

@@ -20,8 +20,7 @@ public class hitPointPermanent : MonoBehaviour {
 		if(other.transform.CompareTag("Player")){
 			gCScr.curHitMax = true;
 			gCScr.maxHit ++;
-			int a = gCScr.maxHit;
-			gCScr.hits = a;
+			gCScr.hits = gCScr.maxHit;
 			Destroy(this.gameObject);
 		}
 	}

@@ -17,7 +17,6 @@ public AudioClip sonPik;
 
 	void OnTriggerEnter(Collider other){
 		if(other.transform.CompareTag("Player")){
-			gamConScr gCScr = (gamConScr)((Component)this.gCScr).GetComponent("gamConScr"); 
 			gCScr.sumaLLa(numObj);
 			try{
 			if(auSou){
