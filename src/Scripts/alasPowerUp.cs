@@ -7,7 +7,7 @@ public class alasPowerUp : MonoBehaviour
 
     void Start()
     {
-        herScr = (hero)GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>().GetComponent("hero");
+        herScr = GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>();
     }
 
     private void OnTriggerEnter(Collider other){

@@ -19,7 +19,7 @@ public class animaProta : MonoBehaviour
     {
         joySti = GameObject.FindGameObjectWithTag("Joystick");
         touScr = (touchScript)GameObject.FindGameObjectWithTag("Joystick").GetComponent("touchScript");
-        herScr = (hero)GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>().GetComponent("hero");
+        herScr = GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>();
         animator = GetComponent<Animator>();
 
         

@@ -10,7 +10,7 @@ public class ataque : MonoBehaviour
     {
         boxCol = gameObject.GetComponent<Collider>();
         transform.tag = "Damage";
-        herScr = (hero)GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>().GetComponent("hero");
+        herScr = GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>();
     }
 
     // Update is called once per frame

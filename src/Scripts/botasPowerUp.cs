@@ -6,7 +6,7 @@ public class botasPowerUp : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        herScr = (hero)GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>().GetComponent("hero"); ;
+        herScr = GameObject.FindGameObjectWithTag("Player").GetComponentInParent<hero>();
     }
 
     private void OnTriggerEnter(Collider other){
