@@ -67,12 +67,10 @@ namespace UnityEngine.Advertisements {
 }
 
 namespace UnityEngine.Analytics {
-	public enum AnalyticsResult { Ok }
 	public static class Analytics {
 		internal static readonly List<string> eventos = new List<string>();
-		public static AnalyticsResult CustomEvent(string customEventName) {
+		public static void CustomEvent(string customEventName) {
 			eventos.Add(customEventName);
-			return AnalyticsResult.Ok;
 		}
 	}
 }
